@@ -1,4 +1,3 @@
-using Script.玩家输入脚本.TurtleFighter2D.Scripts;
 using System.Collections.Generic;
 using UnityEngine;
 

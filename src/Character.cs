@@ -971,7 +971,7 @@ public class Character : MonoBehaviour
     {
         return;
     }
-    public void 攻击转阶段(string 状态, string 动画, int 动画帧)
+    public void 攻击转阶段(string 状态, string 动画, int 动画帧 = 0)
     {
         //动画切换
         普攻可接 = false;
@@ -1303,6 +1303,7 @@ public class Character : MonoBehaviour
         战斗通用事件.Instance.时缓计时 = 时缓时间 * 时缓尺度;
         战斗通用事件.Instance.时间缓速 = true;
         战斗通用事件.Instance.时缓尺度 = 时缓尺度;
+        Time.timeScale = 时缓尺度;
     }
     public void 伤害结算(int 伤害值, float 暴击率, float 暴击倍率)
     {
@@ -1606,7 +1607,7 @@ public class Character : MonoBehaviour
         int 攻击伤害, int 攻击强度, string 给豆类型, string 对浮空效果, float 对浮空参数, string 对浮空受击动作, string 对站立效果, float 对站立参数, string 对站立受击动作, string 对躺地效果, float 对躺地参数, string 对躺地受击动作, string 对抓取效果, float 对抓取参数, string 对抓取受击动作, string 破抓标志,
         string 击退效果, int 击退强度, int 击退方向, float 击退速度, float 击退阻力,
         string 吸附效果, float 吸附水平位置,
-        float 卡肉时间, float 自身卡肉时间, string 抖动类型, int 抖动参数, int 命中音效索引, string 命中特效类型, int 命中特效参数, string 命中滤镜, string 命中回调)
+        float 卡肉时间, float 自身卡肉时间, string 抖动类型, int 抖动参数, int 命中音效索引, string 命中特效类型, int 命中特效参数, string 命中滤镜 = "暂无", string 命中回调 = "暂无")
     {
         GameObject go = Instantiate(攻击框预制体, new Vector3(生成位置.x, 生成位置.y, 底座控制.transform.position.z), Quaternion.identity) as GameObject;
         攻击框 attackBox = go.GetComponent<攻击框>();
@@ -1637,7 +1638,7 @@ public class Character : MonoBehaviour
         攻击伤害, 攻击强度, 给豆类型, 抓取是否对地, 抓取标志, 对抓取效果, 抓取高度, 对抓取受击动作, 抓取时间,
         破抓标志, 抓取水平偏移, 击退效果, 击退强度, 击退方向, 击退速度, 击退阻力, 卡肉时间, 自身卡肉时间, 抖动类型, 抖动参数, 命中音效索引, 命中特效类型, 命中特效参数, 命中滤镜, 命中回调, 抓取回调);
     }
-    public void 生成纯特效(GameObject 特效, Vector2 生成位置, Vector2 生成大小, int 水平方向, string 动画, string 跟随类型)
+    public void 生成纯特效(GameObject 特效, Vector2 生成位置, Vector2 生成大小, int 水平方向, string 动画, string 跟随类型 = "不跟随")
     {
         // Pooled objects can carry scale from an earlier use. The scale before resizing is stored
         // in 原始大小.
@@ -1664,7 +1665,7 @@ public class Character : MonoBehaviour
             go.transform.rotation = new Quaternion(0, 0, 0, 0);
         }
     }
-    public void 生成攻击特效(GameObject 特效, Vector2 生成位置, Vector2 生成大小, int 水平方向, string 动画, Character 绑定角色, string 归属, string 特殊功能, int 特殊序号)
+    public void 生成攻击特效(GameObject 特效, Vector2 生成位置, Vector2 生成大小, int 水平方向, string 动画, Character 绑定角色, string 归属, string 特殊功能 = "暂无", int 特殊序号 = 0)
     {
         GameObject go = ObjectPool.Instance.GetObject(特效);
         go.transform.position = new Vector3(生成位置.x, 生成位置.y, 0);

@@ -8,6 +8,7 @@ public class CoroutineAwaiter
 
     public CoroutineAwaiter(IEnumerator enumerator)
     {
+        全局管理脚本.Instance.StartCoroutine(WaitCoroutine(tcs, enumerator));
     }
 
     public Task Task => tcs.Task;

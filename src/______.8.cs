@@ -295,7 +295,7 @@ public class 战斗通用事件 : MonoBehaviour
     /// <summary>
     /// Only one shake runs at a time. Requests made during a shake are dropped, not queued.
     /// </summary>
-    public void 屏幕抖动(string 抖动类型, int 抖动参数)
+    public void 屏幕抖动(string 抖动类型 = "单次", int 抖动参数 = 1)
     {
         if (!是否正在抖动)
         {

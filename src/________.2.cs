@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UIElements;
 
 public class 疾风鸣人特效脚本 : 攻击特效脚本
 {
