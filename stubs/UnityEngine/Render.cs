@@ -64,6 +64,10 @@ namespace UnityEngine
             fired = time - 1e-6f;
         }
         float fired;
+        int enabledFrame = -1;
+
+        /// <summary>Re-enabled, an Animator starts over in its default state, from the next frame on.</summary>
+        void OnEnable() { current = null; time = 0; fired = -1e-6f; enabledFrame = Engine.frame; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
@@ -78,7 +82,7 @@ namespace UnityEngine
         internal void Advance(float dt)
         {
             var c = Current;
-            if (c == null) return;
+            if (c == null || enabledFrame == Engine.frame) return;
             float from = fired, to = time + dt * speed;
             time = to;
             if (to <= from) return;
