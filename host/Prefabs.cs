@@ -183,8 +183,7 @@ public static class Prefabs
             c.技能预制体 = 技能预制体;
             c.通用特效预制体 = new List<GameObject> { 纯特效 };
             设置?.Invoke(c);
-            Add<人机控制脚本>(身体).底座位置 = 底座.transform;
-            身体.GetComponent<人机控制脚本>().绑定角色 = c;
+            Add<人机控制脚本>(身体);
             return 底座;
         });
     }
