@@ -43,7 +43,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true, keep, isAsset;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -93,7 +92,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => Search<T>(transform, false);
         public T GetComponentInParent<T>()
@@ -120,7 +118,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -146,8 +144,6 @@ namespace UnityEngine
         public Transform root => parentT == null ? this : parentT.root;
         public int childCount => children.Count;
         public Transform GetChild(int i) => children[i];
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 localPosition { get => localPos; set => localPos = value; }
         public Quaternion localRotation { get => localRot; set => localRot = value.Normalized(); }
@@ -230,10 +226,8 @@ namespace UnityEngine
     }
 
     public sealed class Coroutine { internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>(); internal MonoBehaviour owner; internal object wait; internal int waitFrame; internal bool done; }
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction { internal float left; public WaitForSeconds(float seconds) { left = seconds; } }
-    public class CustomYieldInstruction { }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction { internal float left; public WaitForSecondsRealtime(float time) { left = time; } }
+    public sealed class WaitForSeconds { internal float left; public WaitForSeconds(float seconds) { left = seconds; } }
+    public sealed class WaitForSecondsRealtime { internal float left; public WaitForSecondsRealtime(float time) { left = time; } }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }

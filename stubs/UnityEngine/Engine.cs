@@ -31,7 +31,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
         public static void RegisterResource(string name, Object asset) => resources[name] = asset;
-        public static bool HasScene(string name) => scenes.ContainsKey(name);
 
         /// <summary>Builds a prefab asset: it never runs and is never found; Instantiate copies it.</summary>
         public static GameObject Prefab(Func<GameObject> build)
@@ -58,7 +57,7 @@ namespace UnityEngine
             foreach (var g in all.ToList()) Kill(g);
             all.Clear(); coroutines.Clear(); timedDestroys.Clear(); toDestroy.Clear(); errors.Clear(); keys.Clear();
             keysDown.Clear(); keysBefore.Clear(); sceneToLoad = null; activeScene = ""; fixedAcc = 0;
-            Time.timeScale = 1; Time.time = 0; Time.realtimeSinceStartup = 0; Application.quitRequested = false;
+            Time.timeScale = 1; Time.realtimeSinceStartup = 0; Application.quitRequested = false;
         }
 
         // ---- lifecycle ----
@@ -69,9 +68,9 @@ namespace UnityEngine
         {
             if (created != null || g.isAsset) return;
             foreach (var o in ActiveTree(g).ToList())
-                foreach (var c in o.components.ToList()) if (o.activeInHierarchy) Wake(c, true);
+                foreach (var c in o.components.ToList()) if (o.activeInHierarchy) Wake(c);
         }
-        internal static void Wake(Component c, bool enable = true)
+        internal static void Wake(Component c)
         {
             if (created != null || !(c is Behaviour b) || c.gameObject.isAsset) return;
             if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
@@ -129,7 +128,7 @@ namespace UnityEngine
         }
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var g = new GameObject(src.name) { layer = src.layer, tag = src.tag, activeSelfFlag = src.activeSelf };
+            var g = new GameObject(src.name) { layer = src.layer, activeSelfFlag = src.activeSelf };
             map[src] = g;
             if (src.transform.GetType() != typeof(Transform)) g.AddComponent(src.transform.GetType());
             map[src.transform] = g.transform;
@@ -278,7 +277,6 @@ namespace UnityEngine
             frame++;
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
-            Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += dt;
             keysDown = new HashSet<KeyCode>(keys.Where(k => !keysBefore.Contains(k)));
             keysBefore = new HashSet<KeyCode>(keys);
@@ -339,7 +337,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;

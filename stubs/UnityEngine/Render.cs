@@ -31,7 +31,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         public float normalizedTime;
-        public float length;
     }
 
     public struct AnimatorClipInfo
@@ -72,7 +71,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             var c = Current;
-            return new AnimatorStateInfo { normalizedTime = c == null ? 0 : time / c.length, length = c?.length ?? 0 };
+            return new AnimatorStateInfo { normalizedTime = c == null ? 0 : time / c.length };
         }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) =>
             Current == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = Current } };
