@@ -97,7 +97,7 @@ public static class Program
     {
         var o = new StringBuilder();
         o.AppendLine("scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        var texts = UnityEngine.Object.FindObjectsOfType<TMP_Text>().Where(t => t.isActiveAndEnabled && t.text.Length > 0 && !t.name.EndsWith("文字"));
+        var texts = UnityEngine.Object.FindObjectsOfType<TMP_Text>().Where(t => t.isActiveAndEnabled && t.text.Length > 0 && t.name != t.text + "文字");
         o.AppendLine("texts: " + string.Join("; ", texts.Select(t => t.name + "=" + t.text.Replace("\n", ""))));
         o.AppendLine("panels: " + string.Join(", ", Active().Where(g => g.name.EndsWith("面板") || g.name == "过场展示").Select(g => g.name)));
         foreach (var c in UnityEngine.Object.FindObjectsOfType<Character>())
