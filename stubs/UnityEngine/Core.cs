@@ -162,7 +162,7 @@ namespace UnityEngine
             set
             {
                 Quaternion q = value.Normalized();
-                localRot = parentT == null ? q : (new Quaternion(-parentT.rotation.x, -parentT.rotation.y, -parentT.rotation.z, parentT.rotation.w) * q).Normalized();
+                localRot = parentT == null ? q : (Quaternion.Inverse(parentT.rotation) * q).Normalized();
             }
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value.x, value.y, value.z); }
@@ -179,7 +179,7 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Quaternion r = rotation; Vector3 s = lossyScale;
-            Vector3 v = new Quaternion(-r.x, -r.y, -r.z, r.w) * (p - position);
+            Vector3 v = Quaternion.Inverse(r) * (p - position);
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
@@ -210,11 +210,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            for (Type t = GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (m != null) return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
-            }
+            MethodInfo m = Engine.Find(GetType(), methodName, value == null ? 0 : 1);
+            if (m != null) return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
             throw new ArgumentException("Coroutine '" + methodName + "' couldn't be started");
         }
         public void StopAllCoroutines() => Engine.StopCoroutines(this);

@@ -77,7 +77,7 @@ namespace UnityEngine
             }
         }
         static float Wrap(float a) { a %= 360; return a < -0.001f ? a + 360 : Math.Abs(a) < 0.001f ? 0 : a; }
-        static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+        internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
