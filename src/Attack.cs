@@ -79,10 +79,10 @@ public class Attack : MonoBehaviour
             if (curTime >= declineInterval)
             {
                 curTime = 0;
-                // Each enemy is checked by index while hit handlers remove it from allEnemys, so
-                // the next enemy shifts into slot i and is skipped until the next tick. An enemy
-                // is hit once and then only again if it re-enters the trigger.
-                for (int i = 0; i < allEnemys.Count; i++)      //对container里的每个敌人检测伤害
+                // Enemies are checked from the last index down, so a hit handler removing one from
+                // allEnemys skips none. An enemy is hit once and then only again if it re-enters
+                // the trigger.
+                for (int i = allEnemys.Count - 1; i >= 0; i--)      //对container里的每个敌人检测伤害
                 {
                     //对不是处于无敌状态的敌人造成伤害
                     if (allEnemys[i].是否无敌 == false)

@@ -510,6 +510,7 @@ public class Character : MonoBehaviour
             if (受击状态 == "抓取" && 抓取计时 > 0)
             {
                 抓取计时 -= Time.deltaTime;
+                跟随抓取计时 -= Time.deltaTime;
                 if (抓取计时 <= 0)
                 {
                     抓取计时 = 0f;
@@ -1010,11 +1011,15 @@ public class Character : MonoBehaviour
         攻击状态 = 状态;
         角色动画.Play(动画);
         //获取动画片段信息，进行动画帧切换
-        AnimatorClipInfo[] m_CurrentClipInfo = 角色动画.GetCurrentAnimatorClipInfo(0);
-        if (m_CurrentClipInfo.Length != 0)
+        AnimationClip m_CurrentClip = 角色动画.runtimeAnimatorController.animationClips.FirstOrDefault(ac => ac.name == 动画);
+        if (m_CurrentClip != null)
         {
-            float time = 动画帧 / m_CurrentClipInfo[0].clip.frameRate / m_CurrentClipInfo[0].clip.length;
+            float time = 动画帧 / m_CurrentClip.frameRate / m_CurrentClip.length;
             角色动画.Play(动画, 0, time);
+        }
+        if (翻转)
+        {
+            角色翻转();
         }
     }
 
@@ -1309,10 +1314,10 @@ public class Character : MonoBehaviour
     {
         if (受击状态 != "死亡" && 当前血量 > 0)
         {
-            // Random.Range(0, 100) with ints yields 0..99. Because the test is <=, a rate of 10
-            // hits on 11 of 100 values. The parameters 暴击率 and 暴击倍率 hide the fields of the same
-            // name, so the caller's values are used.
-            if (Mathf.Floor(UnityEngine.Random.Range(0, 100)) <= 暴击率)
+            // Random.Range(0, 100) with ints yields 0..99, so a rate of 10 hits on 10 of 100
+            // values. The parameters 暴击率 and 暴击倍率 hide the fields of the same name, so the
+            // caller's values are used.
+            if (Mathf.Floor(UnityEngine.Random.Range(0, 100)) < 暴击率)
             {
                 // Critical damage is base * multiplier * (1 - 免伤率) / 防御力, truncated to int. For
                 // example, 1000 * 1.5 * (1 - 0.2) / 1 = 1200. Blocking raises 防御力 to divide damage
@@ -1538,6 +1543,7 @@ public class Character : MonoBehaviour
         if (霸体等级 <= 2 && 抓取时间 > 0)
         {
             抓取计时 = 抓取时间;
+            跟随抓取计时 = 0;
             受击状态 = "抓取";
             是否可起立 = true;
             this.抓取标志 = 抓取标志;

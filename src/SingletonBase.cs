@@ -17,6 +17,9 @@ public class SingletonBase<T> : MonoBehaviour where T : SingletonBase<T>
     }
     protected virtual void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 }

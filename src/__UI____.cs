@@ -245,6 +245,8 @@ public class 战斗UI管理脚本 : MonoBehaviour
     void 重启场景()
     {
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        // Reset for the same reason as in 退出.
+        Time.timeScale = 1f;
     }
 
 

@@ -55,7 +55,7 @@ public class 镜头跟随脚本 : MonoBehaviour
                 transform.position = Vector3.MoveTowards(transform.position, new Vector3(镜头特写目标点.x, 镜头特写目标点.y, transform.position.z), 镜头特写速度 * Time.deltaTime);
 
                 // 将镜头的位置限制在指定的最小和最大值之间
-                transform.position = new Vector3(Mathf.Clamp(transform.position.x, minX, maxX), Mathf.Clamp(transform.position.y, minY, transform.position.y), transform.position.z);
+                transform.position = new Vector3(Mathf.Clamp(transform.position.x, minX, maxX), Mathf.Clamp(transform.position.y, minY, maxY), transform.position.z);
             }
 
             if(是否镜头特写)

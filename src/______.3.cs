@@ -41,10 +41,14 @@ public class 人机控制脚本 : MonoBehaviour
         if (是否启用人机)
         {
             // A target is searched only while none is held; a locked target is never replaced,
-            // even if a nearer foe appears.
+            // even if a nearer foe appears. With none found the bot does nothing this frame.
             if(锁定目标 == null)
             {
                 更新锁定目标();
+                if (锁定目标 == null)
+                {
+                    return;
+                }
             }
             // Order matters: position and attack readiness must be fresh before the state is
             // chosen, and the state before Move and the attack calls read it.

@@ -143,8 +143,8 @@ public class 疾风鸣人特效脚本 : 攻击特效脚本
     {
         if (回调效果 == "一技能分身命中检测")
         {
-            Attack obj = FindObjectOfType<Attack>();
-            if (obj.绑定特效 == this)
+            Attack obj = System.Array.Find(FindObjectsOfType<Attack>(), a => a.绑定特效 == this);
+            if (obj != null)
             {
                 Destroy(obj.gameObject);
             }

@@ -95,9 +95,11 @@ public class BattleTests
     }
 
     [Fact]
-    public void J5_pick_button_returns_to_the_pick_screen()
+    public void J5_pick_button_returns_to_the_pick_screen_and_reset_restarts_unfrozen()
     {
         Practice(0, 1);
+        Do("click 暂停按钮", "click 复位按钮", "wait 0.1");
+        Assert.Equal((1f, false), (Time.timeScale, Shown("暂停面板")));
         Do("click 暂停按钮", "click 选人按钮");
         Assert.Equal(("选人界面", 1f), (Scene, Time.timeScale));
     }

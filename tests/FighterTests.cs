@@ -22,4 +22,14 @@ public class FighterTests
         Assert.Empty(Engine.errors);
         if (fighter != 3 && fighter != 8) Assert.True(Enemy.当前血量 < hp, "the moves landed");
     }
+
+    [Fact]
+    public void J8_two_clone_skills_that_meet_each_drop_their_own_box_on_the_hit()
+    {
+        Practice(2, 2);
+        FaceToFace();
+        Do("hold U+Keypad4 0.05", "wait 0.6");
+        Assert.Equal((9900, 9900), (Own.当前血量, Enemy.当前血量));
+        Assert.Empty(Object.FindObjectsOfType<Attack>());
+    }
 }

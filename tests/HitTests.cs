@@ -27,6 +27,18 @@ public class HitTests
     }
 
     [Fact]
+    public void J9_every_enemy_in_the_box_is_hit_on_the_same_check()
+    {
+        Practice(1, 8);
+        FaceToFace();
+        var second = Object.Instantiate(Enemy.底座位置.gameObject).GetComponentInChildren<Character>();
+        second.底座位置.position = new Vector3(3.5f, -2, 0);
+        Do("hold J 0.02");
+        for (int i = 0; i < 20 && Enemy.当前血量 == 10000 && second.当前血量 == 10000; i++) Do("wait 0.02");
+        Assert.True(Enemy.当前血量 < 10000 && second.当前血量 < 10000, "both hit together");
+    }
+
+    [Fact]
     public void J9_crits_multiply_and_blocking_divides_the_damage()
     {
         Practice(0, 8);
@@ -90,6 +102,23 @@ public class HitTests
         Assert.Equal("抓取", Enemy.受击状态);
         Do("wait 0.6");
         Assert.Equal("浮空", Enemy.受击状态);
+    }
+
+    [Fact]
+    public void J9_a_follow_grab_holds_the_target_to_the_grabber_only_for_its_own_time()
+    {
+        Practice(0, 8);
+        FaceToFace();
+        Enemy.跟随抓取(Own, "抓取受击1", 0.5f, "", 1, new Vector2(1, 0));
+        Own.底座位置.position = new Vector3(-2, -2, 0);
+        Do("wait 0.1");
+        Assert.Equal(-1f, Enemy.底座位置.position.x, 1);
+        Do("wait 1");
+        Enemy.抓取(0, "抓取受击1", 1, "", 1);
+        var x = Enemy.底座位置.position.x;
+        Own.底座位置.position = new Vector3(-6, -2, 0);
+        Do("wait 0.1");
+        Assert.Equal(x, Enemy.底座位置.position.x);
     }
 
     [Fact]

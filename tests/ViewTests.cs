@@ -20,6 +20,21 @@ public class ViewTests
     }
 
     [Fact]
+    public void J11_a_bot_with_no_foe_waits_for_one()
+    {
+        ToPick("忍界大战");
+        Pick(0);
+        Do("click 确认按钮", "wait 2.6");
+        var ai = Own.GetComponent<人机控制脚本>();
+        ai.是否启用人机 = true;
+        Do("wait 1");
+        Assert.Null(ai.锁定目标);
+        Assert.Empty(Engine.errors);
+        Do("wait 3");
+        Assert.Equal("白绝", ai.锁定目标.角色名称);
+    }
+
+    [Fact]
     public void J11_normal_ai_uses_scroll_summon_and_substitute()
     {
         Practice(1, 1, enemyScroll: 0, enemySummon: 1);
@@ -85,6 +100,9 @@ public class ViewTests
         Assert.False(Shown("子技能一按钮"));
         Do("wait 4");
         Assert.Equal("", Text("敌方连击"));
+        Object.Instantiate(hud.gameObject);
+        Do("wait 0.02");
+        Assert.Same(hud, 显示UI脚本.Instance);
     }
 
     [Fact]
@@ -103,6 +121,10 @@ public class ViewTests
         Assert.Equal(8f, cam.orthographicSize);
         Do("wait 2");
         Assert.Equal(-3f, cam.transform.position.x, 1);
+        战斗通用事件.Instance.镜头特写(new Vector3(0, 20, 0), 40, 1f);
+        Do("wait 1");
+        Assert.Equal(3f, cam.transform.position.y, 2);
+        Do("wait 2");
         战斗通用事件.Instance.屏幕抖动("两次", 1);
         Do("wait 0.04");
         Assert.True(cam.orthographicSize < 8);
