@@ -53,6 +53,10 @@ public class 主界面控制脚本 : MonoBehaviour
     }
     private void 返回开始界面()
     {
+        if (是否可操作 == false)
+        {
+            return;
+        }
         按钮音效.Play();
         StartCoroutine(切换场景("开始界面"));
     }
@@ -93,6 +97,10 @@ public class 主界面控制脚本 : MonoBehaviour
     }
     private void 忍界大战玩法()
     {
+        if (是否可操作 == false)
+        {
+            return;
+        }
         按钮音效.Play();
         全局管理脚本.Instance.玩法模式 = "忍界大战";
         全局管理脚本.Instance.是否小队模式 = false;
@@ -141,6 +149,10 @@ public class 主界面控制脚本 : MonoBehaviour
 
     void 对战玩法按钮点击(GameObject obj)
     {
+        if (是否可操作 == false)
+        {
+            return;
+        }
         if (obj.name == "Button1")
         {
             全局管理脚本.Instance.玩法模式 = "忍术对战";

@@ -42,6 +42,14 @@ public class ParallaxBackground : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (parallaxCamera != null)
+        {
+            parallaxCamera.onCameraTranslate -= Move;
+        }
+    }
+
     void Move(float delta)
     {
 
