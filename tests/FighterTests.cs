@@ -28,6 +28,7 @@ public class FighterTests
     {
         Practice(2, 2);
         FaceToFace();
+        Own.暴击率 = Enemy.暴击率 = 0;
         Do("hold U+Keypad4 0.05", "wait 0.6");
         Assert.Equal((9900, 9900), (Own.当前血量, Enemy.当前血量));
         Assert.Empty(Object.FindObjectsOfType<Attack>());
