@@ -310,14 +310,14 @@ public class Attack : MonoBehaviour
             }
         }
     }
-    void 生成命中特效(Character 敌人, string 命中特效, float v)
+    void 生成命中特效(Character 敌人, string 命中特效, float 高度偏移)
     {
         if (命中特效 == "打击")
         {
             GameObject 打击 = ObjectPool.Instance.GetObject(命中特效集[0]);
             // A random vertical jitter of ±0.3 is added to the given height offset so repeated
             // hits do not stack exactly.
-            打击.transform.position = new Vector3(敌人.transform.position.x, 敌人.transform.position.y + v + UnityEngine.Random.Range(-0.3f, 0.3f), 敌人.transform.position.z);
+            打击.transform.position = new Vector3(敌人.transform.position.x, 敌人.transform.position.y + 高度偏移 + UnityEngine.Random.Range(-0.3f, 0.3f), 敌人.transform.position.z);
             打击.GetComponent<Animator>().Play("打击特效" + 命中特效参数.ToString());
             if (命中特效参数 == 6)
             {
@@ -333,7 +333,7 @@ public class Attack : MonoBehaviour
         if (命中特效 == "斩击")
         {
             GameObject 斩击 = ObjectPool.Instance.GetObject(命中特效集[1]);
-            斩击.transform.position = new Vector3(敌人.transform.position.x, 敌人.transform.position.y + v + UnityEngine.Random.Range(-0.2f, 0.2f), 敌人.transform.position.z);
+            斩击.transform.position = new Vector3(敌人.transform.position.x, 敌人.transform.position.y + 高度偏移 + UnityEngine.Random.Range(-0.2f, 0.2f), 敌人.transform.position.z);
             斩击.GetComponent<Animator>().Play("斩击特效" + 命中特效参数.ToString());
             // Slash effects get a random Z rotation so consecutive hits look different.
             斩击.transform.eulerAngles = new Vector3(0f, 0f, UnityEngine.Random.Range(0f, 360f));

@@ -703,7 +703,7 @@ public class Character : MonoBehaviour
         float frameRate = 角色动画.GetCurrentAnimatorClipInfo(0)[0].clip.frameRate;
         // length / (1 / frameRate) is the clip's frame count, for example 1.0 s at 12 fps gives
         // 12.
-        float animesLength = animationClipLength / (1 / frameRate);
+        float animationFrameCount = animationClipLength / (1 / frameRate);
         当前动画名 = 角色动画.GetCurrentAnimatorClipInfo(0)[0].clip.name;
         // Resetting the previous frame on a clip change forces the sorting order refresh below,
         // even when the new clip starts on the same frame number.
@@ -714,7 +714,7 @@ public class Character : MonoBehaviour
         临时动画名 = 当前动画名;
         // The frame index is taken modulo the clip's frame count so it wraps on looping clips. For
         // a 1 s clip at 12 fps (12 frames), normalizedTime 1.5 gives floor(18) % 12 = 6.
-        this.当前动画帧 = (int)(Mathf.Floor(animesLength * animationTime) % animesLength);
+        this.当前动画帧 = (int)(Mathf.Floor(animationFrameCount * animationTime) % animationFrameCount);
         if (this.当前动画帧 != 临时动画帧)
         {
             // Draw order follows the base's depth, so lower characters draw in front. A base at y
@@ -1023,13 +1023,13 @@ public class Character : MonoBehaviour
         }
     }
 
-    public void 水平瞬移(float d1)
+    public void 水平瞬移(float 水平距离)
     {
-        移动控制.transform.position = 移动控制.transform.position + new Vector3(d1 * 攻击方向.x, 0);
+        移动控制.transform.position = 移动控制.transform.position + new Vector3(水平距离 * 攻击方向.x, 0);
     }
-    public void 四面瞬移(float d1, float d2)
+    public void 四面瞬移(float 水平距离, float 竖直距离)
     {
-        移动控制.transform.position = 移动控制.transform.position + new Vector3(d1 * 攻击方向.x, d2 * 攻击方向.y);
+        移动控制.transform.position = 移动控制.transform.position + new Vector3(水平距离 * 攻击方向.x, 竖直距离 * 攻击方向.y);
     }
     public void 水平冲刺(float 冲刺距离, float 冲刺速度, float 冲刺阻力)
     {
@@ -1077,10 +1077,10 @@ public class Character : MonoBehaviour
         跳跃加速度 = 0;
         角色位置.position = 底座控制.transform.position;
     }
-    protected void 滞空(float a)
+    protected void 滞空(float 高度)
     {
         是否跳跃 = true;
-        角色位置.position = 底座位置.position + new Vector3(0, a);
+        角色位置.position = 底座位置.position + new Vector3(0, 高度);
         下落速度 = 0;
         跳跃加速度 = 0;
     }
@@ -1137,9 +1137,9 @@ public class Character : MonoBehaviour
         战斗通用事件.Instance.保护值UI更新(角色归属, 浮空保护等级);
         StartCoroutine("角色起身无敌");
     }
-    public void 后摇一技能可接(int a)
+    public void 后摇一技能可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             一技能可接 = false;
         }
@@ -1148,9 +1148,9 @@ public class Character : MonoBehaviour
             一技能可接 = true;
         }
     }
-    public void 后摇二技能可接(int a)
+    public void 后摇二技能可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             二技能可接 = false;
         }
@@ -1159,9 +1159,9 @@ public class Character : MonoBehaviour
             二技能可接 = true;
         }
     }
-    public void 后摇奥义可接(int a)
+    public void 后摇奥义可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             奥义可接 = false;
         }
@@ -1170,9 +1170,9 @@ public class Character : MonoBehaviour
             奥义可接 = true;
         }
     }
-    public void 后摇秘卷通灵可接(int a)
+    public void 后摇秘卷通灵可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             秘卷通灵可接 = false;
         }
@@ -1181,9 +1181,9 @@ public class Character : MonoBehaviour
             秘卷通灵可接 = true;
         }
     }
-    public void 后摇移动可接(int a)
+    public void 后摇移动可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             移动可接 = false;
         }
@@ -1192,9 +1192,9 @@ public class Character : MonoBehaviour
             移动可接 = true;
         }
     }
-    public void 后摇可接(int a)
+    public void 后摇可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             一技能可接 = false;
             二技能可接 = false;
@@ -1209,9 +1209,9 @@ public class Character : MonoBehaviour
             奥义可接 = true;
         }
     }
-    public void 前摇组合技可接(int a)
+    public void 前摇组合技可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             组合技可接 = false;
         }
@@ -1220,9 +1220,9 @@ public class Character : MonoBehaviour
             组合技可接 = true;
         }
     }
-    public void 普攻下一段可接(int a)
+    public void 普攻下一段可接(int 开关)
     {
-        if (a == 0)
+        if (开关 == 0)
         {
             普攻可接 = false;
         }
@@ -1634,13 +1634,13 @@ public class Character : MonoBehaviour
         string 击退效果, int 击退强度, int 击退方向, float 击退速度, float 击退阻力, float 卡肉时间, float 自身卡肉时间, string 抖动类型, int 抖动参数, int 命中音效索引, string 命中特效类型, int 命中特效参数, string 命中滤镜, string 命中回调, string 抓取回调)
     {
         GameObject go = Instantiate(抓取框预制体, new Vector3(生成位置.x, 生成位置.y, 底座控制.transform.position.z), Quaternion.identity) as GameObject;
-        抓取框 attackBox = go.GetComponent<抓取框>();
+        抓取框 grabBox = go.GetComponent<抓取框>();
         if (跟随类型 == "跟随底座")
         {
             go.transform.parent = 底座控制.transform;
         }
         go.transform.localScale = new Vector3(攻击框大小.x, 攻击框大小.y, 1);
-        attackBox.初始化(说明, 绑定角色, 对空范围, 持续时间,
+        grabBox.初始化(说明, 绑定角色, 对空范围, 持续时间,
         攻击伤害, 攻击强度, 给豆类型, 抓取是否对地, 抓取标志, 对抓取效果, 抓取高度, 对抓取受击动作, 抓取时间,
         破抓标志, 抓取水平偏移, 击退效果, 击退强度, 击退方向, 击退速度, 击退阻力, 卡肉时间, 自身卡肉时间, 抖动类型, 抖动参数, 命中音效索引, 命中特效类型, 命中特效参数, 命中滤镜, 命中回调, 抓取回调);
     }

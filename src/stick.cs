@@ -11,7 +11,7 @@ public class stick : ScrollRect
     //出界后的滚动方向
     public Vector3 操作结果;
     //摇杆背景的半径
-    protected float m;
+    protected float 摇杆半径;
 
     public Vector2 摇杆方向;
     public float 摇杆角度;
@@ -21,16 +21,16 @@ public class stick : ScrollRect
     protected override void Start()/* override是覆盖Awake的那个Start的空函数 */
     {
         base.Start();
-        m = 50;
+        摇杆半径 = 50;
     }
     public override void OnDrag(PointerEventData e)
     {
         base.OnDrag(e);
         Vector2 content = base.content.anchoredPosition;
         /* 操作结果:大小是半径，方向是当前鼠标位置到圆心的向量 */
-        if (content.magnitude > m)
+        if (content.magnitude > 摇杆半径)
         {
-            content = content.normalized * m;
+            content = content.normalized * 摇杆半径;
             SetContentAnchoredPosition(content);
         }
 

@@ -94,7 +94,7 @@ public class 人机控制脚本 : MonoBehaviour
                     if (!简单人机是否发呆)
                     {
                         简单人机是否发呆 = true;
-                        StartCoroutine(简单人机发呆携程(Random.Range(0.5f, 3f)));
+                        StartCoroutine(简单人机发呆协程(Random.Range(0.5f, 3f)));
                     }
                     // Skill two is tried before skill one, then a normal attack, all in the same
                     // frame; each Character method decides whether it actually starts.
@@ -475,7 +475,7 @@ public class 人机控制脚本 : MonoBehaviour
 
     }
 
-    IEnumerator 简单人机发呆携程(float time)
+    IEnumerator 简单人机发呆协程(float time)
     {
         yield return new WaitForSeconds(time);
         简单人机发呆计时 = Random.Range(2f, 5f);

@@ -148,22 +148,22 @@ public class 战斗UI管理脚本 : MonoBehaviour
     /// </summary>
     void 人机启用()
     {
-        人机控制脚本[] codeFunction = null;
+        人机控制脚本[] 人机控制 = null;
         try
         {
             //查找所有人机控制脚本
-            codeFunction = FindObjectsOfType<人机控制脚本>();
+            人机控制 = FindObjectsOfType<人机控制脚本>();
             if (是否人机启用 == false)//如果人机未启用
 										{
                 是否人机启用 = true;
                 人机按钮.GetComponentInChildren<TextMeshProUGUI>().color = Color.red;
                 //遍历检测敌方角色，并启用其人机控制
-                for (int i = 0; i < codeFunction.Count(); i++)
+                for (int i = 0; i < 人机控制.Count(); i++)
                 {
 
-                    if (codeFunction[i].绑定角色.角色归属 == "敌方")
+                    if (人机控制[i].绑定角色.角色归属 == "敌方")
                     {
-                        codeFunction[i].是否启用人机 = true;
+                        人机控制[i].是否启用人机 = true;
                     }
                 }
             }
@@ -171,11 +171,11 @@ public class 战斗UI管理脚本 : MonoBehaviour
             {
                 是否人机启用 = false;
                 人机按钮.GetComponentInChildren<TextMeshProUGUI>().color = Color.white;
-                for (int i = 0; i < codeFunction.Count(); i++)
+                for (int i = 0; i < 人机控制.Count(); i++)
                 {
-                    if (codeFunction[i].绑定角色.角色归属 == "敌方")
+                    if (人机控制[i].绑定角色.角色归属 == "敌方")
                     {
-                        codeFunction[i].是否启用人机 = false;
+                        人机控制[i].是否启用人机 = false;
                     }
                 }
             }
@@ -185,7 +185,7 @@ public class 战斗UI管理脚本 : MonoBehaviour
         {
             // Also runs if the search throws. With no controllers, the flag is forced off and the
             // text turned black, so the next press tries again.
-            if (codeFunction == null || codeFunction.Length == 0)
+            if (人机控制 == null || 人机控制.Length == 0)
             {
                 print("无可用敌方");
                 是否人机启用 = false;

@@ -270,15 +270,15 @@ public class 战斗通用事件 : MonoBehaviour
     }
     public void 生成伤害跳字(int 伤害值, Vector2 生成位置, string 归属,bool 是否暴击)
     {
-        var An = ObjectPool.Instance.GetObject(伤害跳字预制体);
-        An.transform.position = 生成位置;
-        An.GetComponent<伤害跳字>().初始化(伤害值, 归属, 是否暴击);
+        var 跳字 = ObjectPool.Instance.GetObject(伤害跳字预制体);
+        跳字.transform.position = 生成位置;
+        跳字.GetComponent<伤害跳字>().初始化(伤害值, 归属, 是否暴击);
     }
     public void 生成恢复跳字(int 恢复值, Vector2 生成位置)
     {
-        var An = ObjectPool.Instance.GetObject(伤害跳字预制体);
-        An.transform.position = 生成位置;
-        An.GetComponent<伤害跳字>().初始化(恢复值);
+        var 跳字 = ObjectPool.Instance.GetObject(伤害跳字预制体);
+        跳字.transform.position = 生成位置;
+        跳字.GetComponent<伤害跳字>().初始化(恢复值);
     }
     public void 显示UI更新()
     {
@@ -475,28 +475,28 @@ public class 战斗通用事件 : MonoBehaviour
     {
         if (归属 == "己方")
         {
-            var An = Instantiate(全局管理脚本.Instance.己方登场角色, new Vector3(-9, -2, 0), Quaternion.identity);
-            An.SetActive(true);
-            An.GetComponentInChildren<Character>().角色归属 = 归属;
-            Camera.main.GetComponent<镜头跟随脚本>().镜头绑定(An);
-            全局管理脚本.Instance.己方角色实例 = An.GetComponentInChildren<Character>();
-            显示UI脚本.Instance.UI绑定(An.GetComponentInChildren<Character>(), "己方");
-            An.GetComponentInChildren<Animator>().Play("出场");
-            An.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.己方阵容数据[3].图标名称;
-            An.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.己方阵容数据[6].图标名称;
+            var 角色对象 = Instantiate(全局管理脚本.Instance.己方登场角色, new Vector3(-9, -2, 0), Quaternion.identity);
+            角色对象.SetActive(true);
+            角色对象.GetComponentInChildren<Character>().角色归属 = 归属;
+            Camera.main.GetComponent<镜头跟随脚本>().镜头绑定(角色对象);
+            全局管理脚本.Instance.己方角色实例 = 角色对象.GetComponentInChildren<Character>();
+            显示UI脚本.Instance.UI绑定(角色对象.GetComponentInChildren<Character>(), "己方");
+            角色对象.GetComponentInChildren<Animator>().Play("出场");
+            角色对象.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.己方阵容数据[3].图标名称;
+            角色对象.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.己方阵容数据[6].图标名称;
             显示UI脚本.Instance.秘卷通灵图标更新("己方", 全局管理脚本.Instance.己方阵容数据[3].图标贴图, 全局管理脚本.Instance.己方阵容数据[6].图标贴图);
         }
         else if (归属 == "敌方")
         {
-            var An = Instantiate(全局管理脚本.Instance.敌方登场角色, new Vector3(9, -2, 0), Quaternion.identity);
-            An.SetActive(true);
-            An.GetComponentInChildren<Character>().角色归属 = 归属;
-            全局管理脚本.Instance.敌方角色实例 = An.GetComponentInChildren<Character>();
-            显示UI脚本.Instance.UI绑定(An.GetComponentInChildren<Character>(), "敌方");
-            An.GetComponentInChildren<Character>().攻击状态 = "出场";
-            An.GetComponentInChildren<Animator>().Play("出场");
-            An.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.敌方阵容数据[3].图标名称;
-            An.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.敌方阵容数据[6].图标名称;
+            var 角色对象 = Instantiate(全局管理脚本.Instance.敌方登场角色, new Vector3(9, -2, 0), Quaternion.identity);
+            角色对象.SetActive(true);
+            角色对象.GetComponentInChildren<Character>().角色归属 = 归属;
+            全局管理脚本.Instance.敌方角色实例 = 角色对象.GetComponentInChildren<Character>();
+            显示UI脚本.Instance.UI绑定(角色对象.GetComponentInChildren<Character>(), "敌方");
+            角色对象.GetComponentInChildren<Character>().攻击状态 = "出场";
+            角色对象.GetComponentInChildren<Animator>().Play("出场");
+            角色对象.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.敌方阵容数据[3].图标名称;
+            角色对象.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.敌方阵容数据[6].图标名称;
             显示UI脚本.Instance.秘卷通灵图标更新("敌方", 全局管理脚本.Instance.敌方阵容数据[3].图标贴图, 全局管理脚本.Instance.敌方阵容数据[6].图标贴图);
         }
     }
@@ -509,60 +509,60 @@ public class 战斗通用事件 : MonoBehaviour
     {
         if (归属 == "己方")
         {
-            var An = Instantiate(全局管理脚本.Instance.己方登场角色, new Vector3(-9, -2, 0), Quaternion.identity);
-            An.SetActive(true);
-            An.GetComponentInChildren<Character>().角色归属 = 归属;
-            Camera.main.GetComponent<镜头跟随脚本>().镜头绑定(An);
-            全局管理脚本.Instance.己方角色实例 = An.GetComponentInChildren<Character>();
-            An.GetComponentInChildren<Character>().总血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
-            An.GetComponentInChildren<Character>().当前血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
-            显示UI脚本.Instance.UI绑定(An.GetComponentInChildren<Character>(), "己方");
-            An.GetComponentInChildren<Character>().攻击状态 = "出场";
-            An.GetComponentInChildren<Animator>().Play("出场");
-            An.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.己方阵容数据[3].图标名称;
-            An.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.己方阵容数据[6].图标名称;
+            var 角色对象 = Instantiate(全局管理脚本.Instance.己方登场角色, new Vector3(-9, -2, 0), Quaternion.identity);
+            角色对象.SetActive(true);
+            角色对象.GetComponentInChildren<Character>().角色归属 = 归属;
+            Camera.main.GetComponent<镜头跟随脚本>().镜头绑定(角色对象);
+            全局管理脚本.Instance.己方角色实例 = 角色对象.GetComponentInChildren<Character>();
+            角色对象.GetComponentInChildren<Character>().总血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
+            角色对象.GetComponentInChildren<Character>().当前血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
+            显示UI脚本.Instance.UI绑定(角色对象.GetComponentInChildren<Character>(), "己方");
+            角色对象.GetComponentInChildren<Character>().攻击状态 = "出场";
+            角色对象.GetComponentInChildren<Animator>().Play("出场");
+            角色对象.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.己方阵容数据[3].图标名称;
+            角色对象.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.己方阵容数据[6].图标名称;
             显示UI脚本.Instance.秘卷通灵图标更新("己方", 全局管理脚本.Instance.己方阵容数据[3].图标贴图, 全局管理脚本.Instance.己方阵容数据[6].图标贴图);
         }
         else if (归属 == "敌方")
         {
-            var An = Instantiate(全局管理脚本.Instance.敌方登场角色, new Vector3(9, -2, 0), Quaternion.identity);
-            An.SetActive(true);
-            An.GetComponentInChildren<Character>().角色归属 = 归属;
-            全局管理脚本.Instance.敌方角色实例 = An.GetComponentInChildren<Character>();
-            An.GetComponentInChildren<Character>().总血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
-            An.GetComponentInChildren<Character>().当前血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
-            显示UI脚本.Instance.UI绑定(An.GetComponentInChildren<Character>(), "敌方");
-            An.GetComponentInChildren<Character>().攻击状态 = "出场";
-            An.GetComponentInChildren<Animator>().Play("出场");
+            var 角色对象 = Instantiate(全局管理脚本.Instance.敌方登场角色, new Vector3(9, -2, 0), Quaternion.identity);
+            角色对象.SetActive(true);
+            角色对象.GetComponentInChildren<Character>().角色归属 = 归属;
+            全局管理脚本.Instance.敌方角色实例 = 角色对象.GetComponentInChildren<Character>();
+            角色对象.GetComponentInChildren<Character>().总血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
+            角色对象.GetComponentInChildren<Character>().当前血量 = 全局管理脚本.Instance.对战玩法血量倍率 * 100;
+            显示UI脚本.Instance.UI绑定(角色对象.GetComponentInChildren<Character>(), "敌方");
+            角色对象.GetComponentInChildren<Character>().攻击状态 = "出场";
+            角色对象.GetComponentInChildren<Animator>().Play("出场");
             if (全局管理脚本.Instance.对战玩法人机难度 == "简单")
             {
-                An.GetComponentInChildren<人机控制脚本>().人机难度 = E_人机难度.简单;
+                角色对象.GetComponentInChildren<人机控制脚本>().人机难度 = E_人机难度.简单;
             }
             else if (全局管理脚本.Instance.对战玩法人机难度 == "一般")
             {
-                An.GetComponentInChildren<人机控制脚本>().人机难度 = E_人机难度.一般;
+                角色对象.GetComponentInChildren<人机控制脚本>().人机难度 = E_人机难度.一般;
             }
-            An.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.敌方阵容数据[3].图标名称;
-            An.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.敌方阵容数据[6].图标名称;
+            角色对象.GetComponentInChildren<Character>().绑定秘卷 = 全局管理脚本.Instance.敌方阵容数据[3].图标名称;
+            角色对象.GetComponentInChildren<Character>().绑定通灵 = 全局管理脚本.Instance.敌方阵容数据[6].图标名称;
             显示UI脚本.Instance.秘卷通灵图标更新("敌方", 全局管理脚本.Instance.敌方阵容数据[3].图标贴图, 全局管理脚本.Instance.敌方阵容数据[6].图标贴图);
         }
     }
     public void 生成小怪(GameObject 小怪预制体, Vector3 生成位置, int 血量)
     {
-        var An = Instantiate(小怪预制体, 生成位置, Quaternion.identity);
-        An.SetActive(true);
+        var 小怪 = Instantiate(小怪预制体, 生成位置, Quaternion.identity);
+        小怪.SetActive(true);
         // 总血量 is fixed at 10000 and 当前血量 comes from the caller, so a minion's health bar starts
         // partly filled. A 1000-HP minion shows 10%.
-        An.GetComponentInChildren<Character>().总血量 = 10000;
-        An.GetComponentInChildren<Character>().当前血量 = 血量;
-        An.GetComponentInChildren<Character>().移动速度 = 10;
-        An.GetComponentInChildren<人机控制脚本>().人机难度 = E_人机难度.简单;
-        An.GetComponentInChildren<Character>().角色归属 = "敌方";
-        An.GetComponentInChildren<Character>().攻击状态 = "出场";
-        An.GetComponentInChildren<Animator>().Play("出场");
+        小怪.GetComponentInChildren<Character>().总血量 = 10000;
+        小怪.GetComponentInChildren<Character>().当前血量 = 血量;
+        小怪.GetComponentInChildren<Character>().移动速度 = 10;
+        小怪.GetComponentInChildren<人机控制脚本>().人机难度 = E_人机难度.简单;
+        小怪.GetComponentInChildren<Character>().角色归属 = "敌方";
+        小怪.GetComponentInChildren<Character>().攻击状态 = "出场";
+        小怪.GetComponentInChildren<Animator>().Play("出场");
         // The AI is switched on 0.8 seconds after spawn, so the entrance animation plays before
         // the minion acts.
-        StartCoroutine(启动人机(An));
+        StartCoroutine(启动人机(小怪));
     }
     public void 输出测试(string s)
     {

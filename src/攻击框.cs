@@ -191,19 +191,19 @@ public class 攻击框 : Attack
     {
         // Target band runs from 浮空高度 up by the body height in 角色体型[0]; e.g. 浮空高度 2 and 角色体型[0] 1.5
         // give a band of 2 to 3.5.
-        float target边1 = 敌人.浮空高度 + 敌人.角色体型[0];
-        float target边2 = 敌人.浮空高度;
+        float 敌人头顶 = 敌人.浮空高度 + 敌人.角色体型[0];
+        float 敌人脚底 = 敌人.浮空高度;
         if (敌人.受击状态 == "浮空" || 敌人.受击状态 == "躺地")
         {
             // Airborne or lying targets use 角色体型[1] instead, so a lying body can present a lower
             // band than a standing one.
-            target边1 = 敌人.浮空高度 + 敌人.角色体型[1];
-            target边2 = 敌人.浮空高度;
+            敌人头顶 = 敌人.浮空高度 + 敌人.角色体型[1];
+            敌人脚底 = 敌人.浮空高度;
         }//浮空/躺地：目标的上边界取(浮空高度+脚底距离)
         // A hit counts if the range covers the whole band or contains either edge.
-        if ((对空范围[1] >= target边1 && 对空范围[0] <= target边2)
-            || (对空范围[1] >= target边2 && 对空范围[0] <= target边2)
-        || (对空范围[1] >= target边1 && 对空范围[0] <= target边1))
+        if ((对空范围[1] >= 敌人头顶 && 对空范围[0] <= 敌人脚底)
+            || (对空范围[1] >= 敌人脚底 && 对空范围[0] <= 敌人脚底)
+        || (对空范围[1] >= 敌人头顶 && 对空范围[0] <= 敌人头顶))
         {//碰撞范围与敌人范围重叠时：对躯干、胸口、头部等高度造成伤害//底盘位置必须在这个区间内才能被判定
             // && binds tighter than ||, so this means (no hit state and jumping) or already
             // airborne.

@@ -159,7 +159,7 @@ public class 攻击特效脚本 : MonoBehaviour
 
         GameObject 绑定攻击框 = Instantiate(攻击框预制体, new Vector3(生成位置.x, 生成位置.y, 特效底座.transform.position.z), Quaternion.identity);
 
-        攻击框 重构脚本 = 绑定攻击框.GetComponent<攻击框>();
+        攻击框 攻击框脚本 = 绑定攻击框.GetComponent<攻击框>();
 
         if (跟随类型 == "跟随底座")
         {
@@ -168,14 +168,14 @@ public class 攻击特效脚本 : MonoBehaviour
 
         绑定攻击框.transform.localScale = new Vector3(攻击框大小.x, 攻击框大小.y, 1);
 
-        重构脚本.初始化(说明, 绑定角色, 绑定特效, 对空范围, 持续时间, 攻击伤害, 攻击强度, 给豆类型, 对浮空效果, 对浮空参数, 对浮空受击动作, 对站立效果, 对站立参数, 对站立受击动作, 对躺地效果, 对躺地参数, 对躺地受击动作, 对抓取效果, 对抓取参数, 对抓取受击动作, 破抓标志, 击退效果, 击退强度, 击退方向, 击退速度, 击退阻力, 吸附效果, 吸附水平位置, 卡肉时间, 自身卡肉时间, 抖动类型, 抖动参数, 命中音效索引, 命中特效类型, 命中特效参数, 命中滤镜,命中回调);
+        攻击框脚本.初始化(说明, 绑定角色, 绑定特效, 对空范围, 持续时间, 攻击伤害, 攻击强度, 给豆类型, 对浮空效果, 对浮空参数, 对浮空受击动作, 对站立效果, 对站立参数, 对站立受击动作, 对躺地效果, 对躺地参数, 对躺地受击动作, 对抓取效果, 对抓取参数, 对抓取受击动作, 破抓标志, 击退效果, 击退强度, 击退方向, 击退速度, 击退阻力, 吸附效果, 吸附水平位置, 卡肉时间, 自身卡肉时间, 抖动类型, 抖动参数, 命中音效索引, 命中特效类型, 命中特效参数, 命中滤镜,命中回调);
     }
 
     public void 生成抓取框(Vector2 生成位置, string 跟随类型, Vector2 攻击框大小, string 说明, Character 绑定角色, 攻击特效脚本 绑定特效, float[] 对空范围, float 持续时间, int 攻击伤害, int 攻击强度, string 给豆类型, bool 抓取是否对地, string 抓取标志, string 对抓取效果, float 抓取高度, string 对抓取受击动作, float 抓取时间, string 破抓标志, float 抓取水平偏移, string 击退效果, int 击退强度, int 击退方向, float 击退速度, float 击退阻力, float 卡肉时间, float 自身卡肉时间, string 抖动类型, int 抖动参数, int 命中音效索引, string 命中特效类型, int 命中特效参数, string 命中滤镜,string 命中回调,string 抓取回调)
     {
         GameObject 绑定抓取框 = Instantiate(抓取框预制体, new Vector3(生成位置.x, 生成位置.y, 特效底座.transform.position.z), Quaternion.identity);
 
-        抓取框 重构脚本 = 绑定抓取框.GetComponent<抓取框>();
+        抓取框 抓取框脚本 = 绑定抓取框.GetComponent<抓取框>();
 
         if (跟随类型 == "跟随底座")
         {
@@ -184,7 +184,7 @@ public class 攻击特效脚本 : MonoBehaviour
 
         绑定抓取框.transform.localScale = new Vector3(攻击框大小.x, 攻击框大小.y, 1);
 
-        重构脚本.初始化(说明, 绑定角色, 绑定特效, 对空范围, 持续时间, 攻击伤害, 攻击强度, 给豆类型, 抓取是否对地, 抓取标志, 对抓取效果, 抓取高度, 对抓取受击动作, 抓取时间, 破抓标志, 抓取水平偏移, 击退效果, 击退强度, 击退方向, 击退速度, 击退阻力, 卡肉时间, 自身卡肉时间, 抖动类型, 抖动参数, 命中音效索引, 命中特效类型, 命中特效参数, 命中滤镜, 命中回调,抓取回调);
+        抓取框脚本.初始化(说明, 绑定角色, 绑定特效, 对空范围, 持续时间, 攻击伤害, 攻击强度, 给豆类型, 抓取是否对地, 抓取标志, 对抓取效果, 抓取高度, 对抓取受击动作, 抓取时间, 破抓标志, 抓取水平偏移, 击退效果, 击退强度, 击退方向, 击退速度, 击退阻力, 卡肉时间, 自身卡肉时间, 抖动类型, 抖动参数, 命中音效索引, 命中特效类型, 命中特效参数, 命中滤镜, 命中回调,抓取回调);
     }
     public virtual void 命中回调(string 回调效果, Character 特效绑定角色, Character 命中目标)
     {
@@ -198,12 +198,12 @@ public class 攻击特效脚本 : MonoBehaviour
     }
     public void 特效转阶段(string 动画, int 动画帧)
     {
-        foreach (AnimationClip stateInfo in 特效动画.runtimeAnimatorController.animationClips)
+        foreach (AnimationClip clip in 特效动画.runtimeAnimatorController.animationClips)
         {
 
-            if (stateInfo.name == 动画)
+            if (clip.name == 动画)
             {
-                float newNormalizedTime = 动画帧 / stateInfo.frameRate / stateInfo.length;
+                float newNormalizedTime = 动画帧 / clip.frameRate / clip.length;
 
 
                 特效动画.Play(动画, 0, newNormalizedTime);

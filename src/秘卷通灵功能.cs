@@ -150,14 +150,14 @@ public class 秘卷通灵功能 : MonoBehaviour
 
     public void 播放音效(AudioClip 音频,float 音量 = 1f)
     {
-        GameObject prefab = ObjectPool.Instance.GetObject(音频播放器预制体);
-        AudioSource 音频源 = prefab.GetComponent<AudioSource>();
+        GameObject 音频对象 = ObjectPool.Instance.GetObject(音频播放器预制体);
+        AudioSource 音频源 = 音频对象.GetComponent<AudioSource>();
         音频源.volume = 音量;
         音频源.clip = 音频;
         音频源.Play();
 
         // Enabling the release script last means it only starts polling after Play has been
         // called, so it cannot push the player back to the pool before the clip begins.
-        prefab.GetComponent<音频销毁脚本>().enabled = true;
+        音频对象.GetComponent<音频销毁脚本>().enabled = true;
     }
 }
