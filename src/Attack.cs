@@ -132,11 +132,11 @@ public class Attack : MonoBehaviour
             {
                 if (绑定特效 != null)
                 {
-                    绑定特效.GetComponent<攻击特效脚本>().命中回调(命中回调, 绑定角色, 敌人);
+                    绑定特效.命中回调(命中回调, 绑定角色, 敌人);
                 }
                 else if (绑定角色 != null)
                 {
-                    绑定角色.GetComponent<Character>().命中回调(命中回调, 绑定角色, 敌人);
+                    绑定角色.命中回调(命中回调, 绑定角色, 敌人);
                 }
             }
         }
@@ -220,14 +220,14 @@ public class Attack : MonoBehaviour
                     // lower. Damage and the grab reaction below still apply regardless.
                     if (敌人.霸体等级 <= 2)
                     {
-                        绑定特效.GetComponent<攻击特效脚本>().抓取回调(抓取回调, 绑定角色, 敌人);
+                        绑定特效.抓取回调(抓取回调, 绑定角色, 敌人);
                     }
                 }
                 else if (绑定角色 != null)
                 {
                     if (敌人.霸体等级 <= 2)
                     {
-                        绑定角色.GetComponent<Character>().抓取回调(抓取回调, 绑定角色, 敌人);
+                        绑定角色.抓取回调(抓取回调, 绑定角色, 敌人);
                     }
                 }
             }
@@ -253,7 +253,7 @@ public class Attack : MonoBehaviour
         {
             // The vertical grab offset comes from the effect parameter, and the horizontal one
             // from 抓取水平偏移.
-            敌人.跟随抓取(绑定角色, 受击动作, 抓取时间, 抓取标志, 击退方向, new Vector2(抓取水平偏移,(float)攻击效果参数));
+            敌人.跟随抓取(绑定角色, 受击动作, 抓取时间, 抓取标志, 击退方向, new Vector2(抓取水平偏移,攻击效果参数));
             生成命中特效(敌人, 命中特效类型, 0.5f);
             allEnemys.Remove(敌人);
         }

@@ -1317,7 +1317,7 @@ public class Character : MonoBehaviour
             // Random.Range(0, 100) with ints yields 0..99, so a rate of 10 hits on 10 of 100
             // values. The parameters 暴击率 and 暴击倍率 hide the fields of the same name, so the
             // caller's values are used.
-            if (Mathf.Floor(UnityEngine.Random.Range(0, 100)) < 暴击率)
+            if (UnityEngine.Random.Range(0, 100) < 暴击率)
             {
                 // Critical damage is base * multiplier * (1 - 免伤率) / 防御力, truncated to int. For
                 // example, 1000 * 1.5 * (1 - 0.2) / 1 = 1200. Blocking raises 防御力 to divide damage
@@ -1615,7 +1615,7 @@ public class Character : MonoBehaviour
         string 吸附效果, float 吸附水平位置,
         float 卡肉时间, float 自身卡肉时间, string 抖动类型, int 抖动参数, int 命中音效索引, string 命中特效类型, int 命中特效参数, string 命中滤镜 = "暂无", string 命中回调 = "暂无")
     {
-        GameObject go = Instantiate(攻击框预制体, new Vector3(生成位置.x, 生成位置.y, 底座控制.transform.position.z), Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(攻击框预制体, new Vector3(生成位置.x, 生成位置.y, 底座控制.transform.position.z), Quaternion.identity);
         攻击框 attackBox = go.GetComponent<攻击框>();
         if (跟随类型 == "跟随底座")
         {
@@ -1633,7 +1633,7 @@ public class Character : MonoBehaviour
         int 攻击伤害, int 攻击强度, string 给豆类型, bool 抓取是否对地, string 抓取标志, string 对抓取效果, float 抓取高度, string 对抓取受击动作, float 抓取时间, string 破抓标志, float 抓取水平偏移,
         string 击退效果, int 击退强度, int 击退方向, float 击退速度, float 击退阻力, float 卡肉时间, float 自身卡肉时间, string 抖动类型, int 抖动参数, int 命中音效索引, string 命中特效类型, int 命中特效参数, string 命中滤镜, string 命中回调, string 抓取回调)
     {
-        GameObject go = Instantiate(抓取框预制体, new Vector3(生成位置.x, 生成位置.y, 底座控制.transform.position.z), Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(抓取框预制体, new Vector3(生成位置.x, 生成位置.y, 底座控制.transform.position.z), Quaternion.identity);
         抓取框 grabBox = go.GetComponent<抓取框>();
         if (跟随类型 == "跟随底座")
         {

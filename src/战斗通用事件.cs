@@ -601,9 +601,7 @@ public class 战斗通用事件 : MonoBehaviour
                     // heals 300. The counter is raised before this call, so the heal already uses
                     // the new count.
                     全局管理脚本.Instance.己方角色实例.血量回复(200 + 击败白绝数量 * 10);
-                    // Mathf.Ceil on an int changes nothing here. It only converts the count for
-                    // display.
-                    忍战模式面板.GetComponentInChildren<TextMeshProUGUI>().text = "击败白绝数量：" + Mathf.Ceil(击败白绝数量).ToString();
+                    忍战模式面板.GetComponentInChildren<TextMeshProUGUI>().text = "击败白绝数量：" + 击败白绝数量.ToString();
                 }
             }
         }

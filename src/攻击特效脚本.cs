@@ -222,7 +222,7 @@ public class 攻击特效脚本 : MonoBehaviour
             绑定特效.transform.parent = 特效底座.transform;
         }
 
-        绑定特效.GetComponent<纯特效脚本>().原始大小 = (Vector2)绑定特效.transform.localScale;
+        绑定特效.GetComponent<纯特效脚本>().原始大小 = 绑定特效.transform.localScale;
         绑定特效.transform.localScale = new Vector3(绑定特效.transform.localScale.x * 生成大小.x, 绑定特效.transform.localScale.y * 生成大小.y, 1);
 
         绑定特效.GetComponent<Animator>().Play(动画);

@@ -134,7 +134,6 @@ public class 秘卷通灵功能 : MonoBehaviour
         try
         {
             //查找脚本，如果脚本的角色不是自己，则生成
-            FindObjectOfType<霸体特效销毁脚本>();
             // Only one 霸体特效销毁脚本 is looked up; if it belongs to another character a new effect is
             // spawned, so the character who already owns that effect gets no duplicate.
             if (FindObjectOfType<霸体特效销毁脚本>().绑定特效.绑定角色 != 绑定角色)

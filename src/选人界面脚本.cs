@@ -245,7 +245,7 @@ public class 选人界面脚本 : MonoBehaviour
                         角色动态立绘[0].runtimeAnimatorController = 全局管理脚本.Instance.己方阵容数据[i].图标绑定对象.GetComponentInChildren<Animator>().runtimeAnimatorController;
                         // Copies the fighter prefab's animator scale so the portrait matches its
                         // in-game size and facing.
-                        角色动态立绘[0].transform.localScale = 全局管理脚本.Instance.己方阵容数据[i].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale * 1.0f;
+                        角色动态立绘[0].transform.localScale = 全局管理脚本.Instance.己方阵容数据[i].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale;
                         角色动态立绘[0].Play("待机");
                     }
                 }
@@ -265,7 +265,7 @@ public class 选人界面脚本 : MonoBehaviour
                     {
                         角色名文本[1].text = 全局管理脚本.Instance.敌方阵容数据[i].图标名称.Replace("n", "\n");
                         角色动态立绘[1].runtimeAnimatorController = 全局管理脚本.Instance.敌方阵容数据[i].图标绑定对象.GetComponentInChildren<Animator>().runtimeAnimatorController;
-                        角色动态立绘[1].transform.localScale = 全局管理脚本.Instance.敌方阵容数据[i].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale * 1.0f;
+                        角色动态立绘[1].transform.localScale = 全局管理脚本.Instance.敌方阵容数据[i].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale;
                         角色动态立绘[1].Play("待机");
                     }
                 }
@@ -315,7 +315,7 @@ public class 选人界面脚本 : MonoBehaviour
                     if (角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象 != null)
                     {
                         角色动态立绘[0].runtimeAnimatorController = 角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象.GetComponentInChildren<Animator>().runtimeAnimatorController;
-                        角色动态立绘[0].transform.localScale = 角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale * 1.0f;
+                        角色动态立绘[0].transform.localScale = 角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale;
                         角色动态立绘[0].Play("待机");
                     }
 
@@ -349,7 +349,7 @@ public class 选人界面脚本 : MonoBehaviour
                     if (角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象 != null)
                     {
                         角色动态立绘[1].runtimeAnimatorController = 角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象.GetComponentInChildren<Animator>().runtimeAnimatorController;
-                        角色动态立绘[1].transform.localScale = 角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale * 1.0f;
+                        角色动态立绘[1].transform.localScale = 角色图标数据[(当前页数 - 1) * 显示数量 + index].图标绑定对象.GetComponentInChildren<Animator>().gameObject.transform.localScale;
                         角色动态立绘[1].Play("待机");
                     }
 
