@@ -240,7 +240,7 @@ public class Character : MonoBehaviour
                     if (角色位置.position.y <= 底座控制.transform.position.y && 下落速度 < 0)
                     {
                         // The bounce keeps 60% of the impact speed. Hitting the ground at -15
-                        // stores -9, and line 251 relaunches upward at +9. 是否可弹地 is then cleared,
+                        // stores -9, and the else branch below relaunches upward at +9. 是否可弹地 is then cleared,
                         // so only one bounce happens per launch.
                         弹地速度 = 下落速度 * 0.6f;
                         下落速度 = 0;
@@ -1411,7 +1411,7 @@ public class Character : MonoBehaviour
         {
             if (击退强度 >= 霸体等级)
             {
-                // During a time stop, the velocity is stored and the base is held still. Line 457
+                // During a time stop, the velocity is stored and the base is held still. 计时轮循
                 // applies the stored velocity when the stop ends.
                 if (是否时停)
                 {

@@ -41,7 +41,7 @@ public class stick : ScrollRect
         /* 这里的角度都是基于(-90,90)的原始数据，并没有转换360度 */
         if (操作结果.x != 0)
         {
-            摇杆角度 = Mathf.Atan(操作结果.y / 操作结果.x) * 180 / 3.1415926f;
+            摇杆角度 = Mathf.Atan(操作结果.y / 操作结果.x) * 180 / Mathf.PI;
 
             if (操作结果.x > 0)
             {
@@ -65,7 +65,7 @@ public class stick : ScrollRect
                     摇杆方向.x = 1;
                     摇杆方向.y = -1;
                 }
-                else if (摇杆角度 < -66.5)
+                else if (摇杆角度 < -67.5)
                 {
                     摇杆方向.x = 0;
                     摇杆方向.y = -1;
