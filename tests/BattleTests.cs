@@ -6,7 +6,7 @@ using static Play;
 public class BattleTests
 {
     [Fact]
-    public void J4_practice_spawns_both_fighters_binds_the_hud_and_takes_both_players_keys()
+    public void practice_spawns_both_fighters_binds_the_hud_and_takes_both_players_keys()
     {
         Practice(0, 1);
         Assert.NotNull(Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == "地图（木叶毁灭）(Clone)"));
@@ -24,7 +24,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J4_practice_keys_and_buttons_reset_heal_and_switch_the_enemy_ai()
+    public void practice_keys_and_buttons_reset_heal_and_switch_the_enemy_ai()
     {
         Practice(1, 2);
         Do("hold U 0.1", "hold Keypad4 0.1");
@@ -55,7 +55,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J4_a_fighter_at_zero_hp_dies_and_respawns_after_3_2_seconds()
+    public void a_fighter_at_zero_hp_dies_and_respawns_after_3_2_seconds()
     {
         Practice(0, 1);
         var dead = Enemy;
@@ -72,7 +72,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J5_pause_resume_device_switch_and_leave()
+    public void pause_resume_device_switch_and_leave()
     {
         Practice(0, 1);
         Do("click 暂停按钮");
@@ -95,7 +95,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J5_pick_button_returns_to_the_pick_screen_and_reset_restarts_unfrozen()
+    public void pick_button_returns_to_the_pick_screen_and_reset_restarts_unfrozen()
     {
         Practice(0, 1);
         Do("click 暂停按钮", "click 复位按钮", "wait 0.1");
@@ -114,7 +114,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J6_player_duel_spawns_at_half_a_second_and_fights_from_four_with_a_countdown()
+    public void player_duel_spawns_at_half_a_second_and_fights_from_four_with_a_countdown()
     {
         Duel("Button1", "click 血量设置");
         Assert.Equal("通用战斗场景", Scene);
@@ -136,7 +136,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J6_the_countdown_ends_the_duel_and_the_end_panel_restarts_or_leaves()
+    public void the_countdown_ends_the_duel_and_the_end_panel_restarts_or_leaves()
     {
         Duel("Button2", "click 人机难度");
         Assert.NotNull(Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == "地图（峡谷）(Clone)"));
@@ -162,7 +162,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J7_survival_sends_waves_of_ai_white_zetsu_and_counts_kills()
+    public void survival_sends_waves_of_ai_white_zetsu_and_counts_kills()
     {
         ToPick("忍界大战");
         Pick(0);
@@ -192,7 +192,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void J7_the_players_death_ends_survival()
+    public void the_players_death_ends_survival()
     {
         ToPick("忍界大战");
         Pick(0);

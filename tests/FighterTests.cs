@@ -8,7 +8,7 @@ public class FighterTests
     public static TheoryData<int> Fighters => new TheoryData<int> { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
 
     [Theory, MemberData(nameof(Fighters))]
-    public void J8_every_move_plays_through_and_frees_the_fighter(int fighter)
+    public void every_move_plays_through_and_frees_the_fighter(int fighter)
     {
         Practice(fighter, 8);
         FaceToFace();
@@ -24,7 +24,7 @@ public class FighterTests
     }
 
     [Fact]
-    public void J8_two_clone_skills_that_meet_each_drop_their_own_box_on_the_hit()
+    public void two_clone_skills_that_meet_each_drop_their_own_box_on_the_hit()
     {
         Practice(2, 2);
         FaceToFace();

@@ -9,7 +9,7 @@ public class HitTests
         .Where(e => e.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0)[0].clip.name == clip).ToArray();
 
     [Fact]
-    public void J9_a_box_over_the_enemy_damages_staggers_pushes_and_shows_the_hit()
+    public void a_box_over_the_enemy_damages_staggers_pushes_and_shows_the_hit()
     {
         Practice(1, 8);
         FaceToFace();
@@ -27,7 +27,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_every_enemy_in_the_box_is_hit_on_the_same_check()
+    public void every_enemy_in_the_box_is_hit_on_the_same_check()
     {
         Practice(1, 8);
         FaceToFace();
@@ -39,7 +39,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_crits_multiply_and_blocking_divides_the_damage()
+    public void crits_multiply_and_blocking_divides_the_damage()
     {
         Practice(0, 8);
         Enemy.伤害结算(100, 100, 1.5f);
@@ -52,7 +52,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_a_launch_falls_bounces_once_lies_then_gets_up_invincible()
+    public void a_launch_falls_bounces_once_lies_then_gets_up_invincible()
     {
         Practice(0, 8);
         Enemy.击飞(0, 10, "空中受击1");
@@ -69,7 +69,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_air_damage_raises_protection_which_skips_the_bounce()
+    public void air_damage_raises_protection_which_skips_the_bounce()
     {
         Practice(0, 8);
         Enemy.击飞(0, 10, "空中受击1");
@@ -81,7 +81,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_armour_invincibility_and_grab_immunity_hold_against_weaker_attacks()
+    public void armour_invincibility_and_grab_immunity_hold_against_weaker_attacks()
     {
         Practice(1, 8);
         FaceToFace();
@@ -105,7 +105,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_a_follow_grab_holds_the_target_to_the_grabber_only_for_its_own_time()
+    public void a_follow_grab_holds_the_target_to_the_grabber_only_for_its_own_time()
     {
         Practice(0, 8);
         FaceToFace();
@@ -122,7 +122,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_time_stop_freezes_the_other_side_and_keeps_its_knockback_for_after()
+    public void time_stop_freezes_the_other_side_and_keeps_its_knockback_for_after()
     {
         Practice(0, 8);
         Own.时停(0.5f);
@@ -138,7 +138,7 @@ public class HitTests
     }
 
     [Fact]
-    public void J9_a_skill_hit_gives_one_point_and_a_substitute_spends_it_behind_the_attacker()
+    public void a_skill_hit_gives_one_point_and_a_substitute_spends_it_behind_the_attacker()
     {
         Practice(1, 1);
         FaceToFace();

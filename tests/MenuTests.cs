@@ -6,7 +6,7 @@ using static Play;
 public class MenuTests
 {
     [Fact]
-    public void J1_start_loads_the_main_menu_after_the_button_sound()
+    public void start_loads_the_main_menu_after_the_button_sound()
     {
         Program.Boot();
         var sound = Object.FindObjectOfType<开始界面脚本>().按钮音效;
@@ -18,7 +18,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_quit_ends_the_program()
+    public void quit_ends_the_program()
     {
         Program.Boot();
         Do("click 退出");
@@ -26,7 +26,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_practice_and_survival_pick_their_mode_and_players()
+    public void practice_and_survival_pick_their_mode_and_players()
     {
         ToPick("演练");
         Assert.Equal("选人界面", Scene);
@@ -36,7 +36,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_duel_panel_cycles_its_settings_and_its_buttons_pick_the_duel()
+    public void duel_panel_cycles_its_settings_and_its_buttons_pick_the_duel()
     {
         Program.Boot();
         Do("click 开始", "wait 0.5", "click 对战");
@@ -53,7 +53,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_coop_panel_opens_and_back_returns_to_the_start_screen()
+    public void coop_panel_opens_and_back_returns_to_the_start_screen()
     {
         Program.Boot();
         Do("click 开始", "wait 0.5", "click 合作");
@@ -66,7 +66,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_a_full_lineup_starts_the_battle_with_the_lineup_copied()
+    public void a_full_lineup_starts_the_battle_with_the_lineup_copied()
     {
         ToPick("演练");
         Pick(4, 1, 2);
@@ -87,7 +87,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_tabs_end_each_page_at_its_first_blank_entry_and_a_return_shows_the_earlier_lineup()
+    public void tabs_end_each_page_at_its_first_blank_entry_and_a_return_shows_the_earlier_lineup()
     {
         ToPick("忍界大战");
         Assert.False(Shown("敌方"));

@@ -5,7 +5,7 @@ using Xunit;
 public class PartTests
 {
     [Fact]
-    public void J17_ground_check_is_true_only_over_a_collider_on_the_ground_layers()
+    public void ground_check_is_true_only_over_a_collider_on_the_ground_layers()
     {
         Program.Boot();
         var ground = new GameObject("地面") { layer = 8 };
@@ -28,7 +28,7 @@ public class PartTests
     }
 
     [Fact]
-    public void J18_event_channels_call_their_listener_and_do_nothing_without_one()
+    public void event_channels_call_their_listener_and_do_nothing_without_one()
     {
         var fighter = ScriptableObject.CreateInstance<CharacterEventSO>();
         var audio = ScriptableObject.CreateInstance<PlayAudioEventSO>();
@@ -49,7 +49,7 @@ public class PartTests
     static IEnumerator Wait(float s) { yield return new WaitForSeconds(s); }
 
     [Fact]
-    public void J19_the_awaiter_task_completes_when_the_coroutine_has_finished()
+    public void the_awaiter_task_completes_when_the_coroutine_has_finished()
     {
         Program.Boot();
         var awaiter = new CoroutineAwaiter(Wait(0.5f));

@@ -11,7 +11,7 @@ public class ScrollTests
     };
 
     [Theory, MemberData(nameof(Scrolls))]
-    public void J10_attack_scrolls_hit_and_start_their_cooldown(int scroll, string name, float cooldown)
+    public void attack_scrolls_hit_and_start_their_cooldown(int scroll, string name, float cooldown)
     {
         Practice(0, 8, ownScroll: scroll);
         Assert.Equal(name, Own.绑定秘卷);
@@ -25,7 +25,7 @@ public class ScrollTests
     }
 
     [Fact]
-    public void J10_the_water_prison_grabs_then_hits()
+    public void the_water_prison_grabs_then_hits()
     {
         Practice(0, 8, ownScroll: 4);
         FaceToFace();
@@ -39,7 +39,7 @@ public class ScrollTests
     }
 
     [Fact]
-    public void J10_chakra_gives_points_and_armour_holds_for_its_time()
+    public void chakra_gives_points_and_armour_holds_for_its_time()
     {
         Practice(0, 8, ownScroll: 0);
         Do("hold K 0.1");
@@ -57,7 +57,7 @@ public class ScrollTests
     }
 
     [Theory, InlineData(0), InlineData(1), InlineData(2)]
-    public void J10_summons_hit_and_start_their_cooldown(int summon)
+    public void summons_hit_and_start_their_cooldown(int summon)
     {
         Practice(0, 8, ownSummon: summon);
         FaceToFace();

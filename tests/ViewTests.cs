@@ -6,7 +6,7 @@ using static Play;
 public class ViewTests
 {
     [Fact]
-    public void J11_easy_ai_locks_the_nearest_foe_chases_and_attacks()
+    public void easy_ai_locks_the_nearest_foe_chases_and_attacks()
     {
         Practice(1, 1);
         Do("hold X 0.1", "wait 0.1");
@@ -20,7 +20,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J11_a_bot_with_no_foe_waits_for_one()
+    public void a_bot_with_no_foe_waits_for_one()
     {
         ToPick("忍界大战");
         Pick(0);
@@ -35,7 +35,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J11_normal_ai_uses_scroll_summon_and_substitute()
+    public void normal_ai_uses_scroll_summon_and_substitute()
     {
         Practice(1, 1, enemyScroll: 0, enemySummon: 1);
         var ai = Enemy.GetComponent<人机控制脚本>();
@@ -53,7 +53,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J12_the_stick_moves_the_fighter_in_eight_directions_and_skill_buttons_fire_skills()
+    public void the_stick_moves_the_fighter_in_eight_directions_and_skill_buttons_fire_skills()
     {
         Practice(0, 1);
         var stick = Object.FindObjectOfType<stick>();
@@ -79,7 +79,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J13_hud_shows_each_sides_state_icons_combo_and_sub_skills()
+    public void hud_shows_each_sides_state_icons_combo_and_sub_skills()
     {
         Practice(5, 8, ownScroll: 1, ownSummon: 2);
         var hud = 显示UI脚本.Instance;
@@ -106,7 +106,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J14_camera_leads_the_fighter_and_takes_close_ups_zooms_shakes_and_the_ultimate_picture()
+    public void camera_leads_the_fighter_and_takes_close_ups_zooms_shakes_and_the_ultimate_picture()
     {
         Practice(0, 1);
         var cam = Camera.main;
@@ -141,7 +141,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J15_background_layers_follow_the_camera_by_their_factor()
+    public void background_layers_follow_the_camera_by_their_factor()
     {
         Practice(0, 1);
         var layers = Object.FindObjectsOfType<ParallaxLayer>();
@@ -155,7 +155,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J16_radial_blur_blits_through_its_material_for_its_time()
+    public void radial_blur_blits_through_its_material_for_its_time()
     {
         Practice(0, 1);
         var blur = Camera.main.GetComponent<RadialBlur>();
@@ -170,7 +170,7 @@ public class ViewTests
     }
 
     [Fact]
-    public void J20_slow_motion_holds_the_time_scale_until_the_timer_runs_out()
+    public void slow_motion_holds_the_time_scale_until_the_timer_runs_out()
     {
         Practice(0, 1);
         Own.时缓(0.5f, 1f);
