@@ -14,7 +14,7 @@ public class Attack : MonoBehaviour
     public float 持续时间;
     public int 攻击伤害;                  //一段连击所造成的伤害
 
-    private float declineInterval = 0.08f;
+    private float checkInterval = 0.08f;
     private float curTime = 0.05f;
     [Header("攻击效果")]
     public float[] 对空范围 = new float[2];      //对空中倒地的敌人造成判定的范围
@@ -76,7 +76,7 @@ public class Attack : MonoBehaviour
             curTime += Time.deltaTime;
             // With curTime starting at 0.05 and an interval of 0.08, the first check runs about
             // 0.03s after enabling, then every 0.08s.
-            if (curTime >= declineInterval)
+            if (curTime >= checkInterval)
             {
                 curTime = 0;
                 // Enemies are checked from the last index down, so a hit handler removing one from
